@@ -80,7 +80,7 @@ public static class Host
 
     static void Print()
     {
-        foreach (var o in GameObject.all.Where(o => objects.ContainsKey(o.name)))
+        foreach (var o in GameObject.all)
         {
             var (active, position) = objects[o.name];
             if (active != o.activeSelf) Console.WriteLine((o.activeSelf ? "+" : "-") + o.name);
