@@ -50,7 +50,7 @@ public class Movement : MonoBehaviour
         UpdateAnimations();
 
         // Inventory
-        if (Input.GetKeyDown(KeyCode.Backspace))
+        if (Input.GetKeyDown(KeyCode.Backspace) && !miniGamePanel.activeSelf)
         {
             // Wipes every saved key, including collected items and the current mask.
             PlayerPrefs.DeleteAll();
@@ -62,7 +62,7 @@ public class Movement : MonoBehaviour
         }
 
 
-        HandleMaskInput();
+        if (!miniGamePanel.activeSelf) HandleMaskInput();
 
     }
 

@@ -70,10 +70,13 @@ public class JobTests
     }
 
     [Fact]
-    public void Backspace_wipes_every_saved_value()
+    public void Backspace_wipes_every_saved_value_but_only_edits_the_open_code()
     {
         Play("alpha1", "backspace");
         Assert.Empty(PlayerPrefs.values);
+        PlayerPrefs.SetInt("chefMask", 1);
+        Assert.Contains("Minigame WON", Play("90 d", "e", "type 15", "backspace", "type 234"));
+        Assert.Equal(1, PlayerPrefs.GetInt("chefMask"));
     }
 
     [Fact]

@@ -105,6 +105,8 @@ namespace UnityEngine
         public static void Frame()
         {
             var field = UI.InputField.focused;
+            if (field != null && field.gameObject.activeSelf && Input.GetKeyDown(KeyCode.Backspace) && field.text != "")
+                field.text = field.text.Substring(0, field.text.Length - 1);
             if (field != null && field.gameObject.activeSelf && Input.inputString != "")
             {
                 field.text += Input.inputString;
