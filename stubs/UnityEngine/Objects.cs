@@ -105,13 +105,16 @@ namespace UnityEngine
         public static void Frame()
         {
             var field = UI.InputField.focused;
-            if (field != null && field.gameObject.activeSelf && Input.GetKeyDown(KeyCode.Backspace) && field.text != "")
-                field.text = field.text.Substring(0, field.text.Length - 1);
-            if (field != null && field.gameObject.activeSelf && Input.inputString != "")
+            if (field != null && field.gameObject.activeSelf)
             {
-                field.text += Input.inputString;
-                if (field.characterLimit > 0 && field.text.Length > field.characterLimit)
-                    field.text = field.text.Substring(0, field.characterLimit);
+                if (Input.GetKeyDown(KeyCode.Backspace) && field.text != "")
+                    field.text = field.text.Substring(0, field.text.Length - 1);
+                if (Input.inputString != "")
+                {
+                    field.text += Input.inputString;
+                    if (field.characterLimit > 0 && field.text.Length > field.characterLimit)
+                        field.text = field.text.Substring(0, field.characterLimit);
+                }
             }
             foreach (var script in Scripts())
                 if (script.gameObject.activeSelf && !script.started)
